@@ -20,7 +20,7 @@ class Program
             Directory.CreateDirectory("img");
         }
 
-        string path = "img\\";
+        string path = "img" + Path.DirectorySeparatorChar;
         Console.WriteLine("Type ID of entry in database");
         // Loops until the input parses as a 64-bit integer; overflow also lands in the catch.
         while (!more) {
@@ -53,7 +53,7 @@ class Program
                     orgimage.Dispose();
                 }
                 catch {
-                    Console.WriteLine("Could not convert image 1 to thumbnail");
+                    Console.WriteLine("Could not convert image " + i + " to thumbnail");
                 }
                 // The source is queued even when conversion failed, so choosing D deletes it
                 // without any preview having been saved.

@@ -51,13 +51,12 @@ class Program
                     tb.Save(newfilename, ImageFormat.Jpeg);
                     Console.WriteLine("imgage : " +  ID  + "_img" + i  + ".jpg was successfully created");
                     orgimage.Dispose();
+                    // Queued only once its thumbnail is saved, so D never deletes a picture that failed.
+                    imagesToRemove.Add(f);
                 }
                 catch {
                     Console.WriteLine("Could not convert image " + i + " to thumbnail");
                 }
-                // The source is queued even when conversion failed, so choosing D deletes it
-                // without any preview having been saved.
-                imagesToRemove.Add(f);
             }
         }
 

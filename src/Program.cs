@@ -42,19 +42,22 @@ class Program
             if (File.Exists(i + ".bmp")) f = i + ".bmp";
             if (File.Exists(i + ".png")) f = i + ".png";
             if (f != "") {
+                Bitmap orgimage = null;
                 try {
-                    Bitmap orgimage = new Bitmap(f);
+                    orgimage = new Bitmap(f);
                     // Both sides are forced to 160, so non-square pictures are stretched rather
                     // than scaled proportionally.
                     Image tb = orgimage.GetThumbnailImage(160, 160, null, IntPtr.Zero);
                     string newfilename = path + ID + "_img" + i + ".jpg";
                     tb.Save(newfilename, ImageFormat.Jpeg);
+                    tb.Dispose();
                     Console.WriteLine("imgage : " +  ID  + "_img" + i  + ".jpg was successfully created");
                     orgimage.Dispose();
                     // Queued only once its thumbnail is saved, so D never deletes a picture that failed.
                     imagesToRemove.Add(f);
                 }
                 catch {
+                    if (orgimage != null) orgimage.Dispose();
                     Console.WriteLine("Could not convert image " + i + " to thumbnail");
                 }
             }

@@ -25,6 +25,7 @@ class Program
         // Loops until the input parses as a 64-bit integer; overflow also lands in the catch.
         while (!more) {
             x = Console.ReadLine();
+            if (x == null) return;
             try {
                 ID = long.Parse(x);
                 more = true;

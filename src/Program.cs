@@ -12,7 +12,7 @@ class Program
         string x;
         //creates "img" folder if there isn't one already
         long ID = 0;
-        bool more = false;
+        bool idParsed = false;
         List<string> imagesToRemove = new List<string>();
 
         if (!Directory.Exists("img"))
@@ -23,12 +23,12 @@ class Program
         string path = "img" + Path.DirectorySeparatorChar;
         Console.WriteLine("Type ID of entry in database");
         // Loops until the input parses as a 64-bit integer; overflow also lands in the catch.
-        while (!more) {
+        while (!idParsed) {
             x = Console.ReadLine();
             if (x == null) return;
             try {
                 ID = long.Parse(x);
-                more = true;
+                idParsed = true;
             }
             catch {
                 Console.WriteLine("You must enter an integer");

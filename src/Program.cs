@@ -9,7 +9,7 @@ class Program
     static void Main(string[] args)
     {
         string f;
-        string x;
+        string line;
         //creates "img" folder if there isn't one already
         long ID = 0;
         bool idParsed = false;
@@ -24,10 +24,10 @@ class Program
         Console.WriteLine("Type ID of entry in database");
         // Loops until the input parses as a 64-bit integer; overflow also lands in the catch.
         while (!idParsed) {
-            x = Console.ReadLine();
-            if (x == null) return;
+            line = Console.ReadLine();
+            if (line == null) return;
             try {
-                ID = long.Parse(x);
+                ID = long.Parse(line);
                 idParsed = true;
             }
             catch {
@@ -67,11 +67,11 @@ class Program
         Console.WriteLine("");
         Console.WriteLine("Press D to delete input images");
         Console.WriteLine("Press any key to close this program");
-        x = Console.ReadLine();
+        line = Console.ReadLine();
 
         // Only a whole line of exactly D or d deletes; anything else, including an empty line,
         // just exits.
-        if (x == "D" | x == "d")
+        if (line == "D" | line == "d")
         {
             foreach (string image in imagesToRemove)
             {

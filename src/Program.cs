@@ -10,11 +10,11 @@ class Program
     {
         string f;
         string line;
-        //creates "img" folder if there isn't one already
         long ID = 0;
         bool idParsed = false;
         List<string> imagesToRemove = new List<string>();
 
+        //creates "img" folder if there isn't one already
         if (!Directory.Exists("img"))
         {
             Directory.CreateDirectory("img");
